@@ -28,7 +28,7 @@ public class UIText : MonoBehaviour
         points.text = "Points: " + numOfPoints.ToString();
         result.enabled = false;
         breaker = true;
-        
+        pc = GameObject.Find("RollerBall").GetComponent<PlayerController>();
     }
 
     

@@ -130,4 +130,12 @@ public class Tests
         GameObject.Find("GameManager").GetComponent<GameManager>().GameOver();
         Assert.Equal(GameManager.GameState.gameover, GameManager.gameState);
     }
+
+    [Fact]
+    public void ResetPutsTheBallBack()
+    {
+        Run(20, KeyCode.W);
+        pc.uitext.resetGame();
+        Assert.Equal(new Vector3(0, 0, 0), pc.transform.position);
+    }
 }
