@@ -52,7 +52,8 @@ public class PlayerController : MonoBehaviour
     
    void Update()
     {
-        if(!audioSource1.isPlaying)
+        // The end screen stops the music; it starts again once a new round runs.
+        if(!audioSource1.isPlaying && GameManager.gameState != GameManager.GameState.gameover)
         {
             audioSource1.Play();
         }

@@ -84,6 +84,7 @@ public class Tests
             pc.destroyEnemy();
         Run(100, KeyCode.W);
         Run(3000);
+        Engine.Send(pc, "Update");
         Assert.Equal("preostalo vreme: 0 broj osvojenih poena: 60", ui.result.text);
         Assert.True(ui.result.enabled && ui.endGame.gameObject.activeSelf && ui.second_camera.gameObject.activeSelf);
         Assert.False(pc.audioSource1.isPlaying || ui.main_camera.gameObject.activeSelf);
@@ -98,8 +99,9 @@ public class Tests
         Run(610);
         Assert.Equal("preostalo vreme: 52 broj osvojenih poena: 0", pc.uitext.result.text);
         pc.uitext.setBreaker();
-        Run(1);
+        Run(2);
         Assert.Equal("Time: 59", pc.uitext.time.text);
+        Assert.True(pc.audioSource1.isPlaying);
     }
 
     [Fact]
