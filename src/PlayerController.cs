@@ -35,9 +35,9 @@ public class PlayerController : MonoBehaviour
 
     }
 
-    public void InstantiateEnemy(int enemy)
+    public void InstantiateEnemy(int count)
     {
-        for(int i=0; i<enemy; i++)
+        for(int i=0; i<count; i++)
         {
             Instantiate(prefab).SetActive(true);
         }
